@@ -8,7 +8,7 @@ public class OBJBuild : MonoBehaviour {
 	[HideInInspector]
 	public Transform[] roadArr_assistant = new Transform[5];
 	[HideInInspector]
-	public Transform[] road500M = new Transform[2];
+	public Transform[] road500M = new Transform[5];
 	public Vector3 showTime_scale = new Vector3(1,1,1);
 	public Vector3 playTime_scale = new Vector3(1.2f,1.2f,1.2f);
 	void Start () {

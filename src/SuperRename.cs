@@ -10,6 +10,7 @@ public class SuperRename : MonoBehaviour {
 	
 	void OnDrawGizmos(){
 		if(isstart){
+			isstart = false;
 			StartCoroutine(Rename());
 		}
 	}

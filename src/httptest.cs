@@ -21,7 +21,6 @@ public class httptest : MonoBehaviour {
 	}
 	 
 	IEnumerator ConnectSever(){
-		myurl = "http://203.0.113.10:8080/GameCenter/checkVersion?gameId=10101&channelName=default";
 		mywww = new WWW (myurl);
 		while(!mywww.isDone){
 			yield return mywww;
