@@ -182,7 +182,9 @@ public class Scene
 		GameObject npc = Child(dev, "Npc");
 		npc.tag = "npc";
 		npc.transform.localPosition = new Vector3(0, 0, 60);
-		npc.AddComponent<BoxCollider>().isTrigger = true;
+		BoxCollider npcBox = npc.AddComponent<BoxCollider>();
+		npcBox.isTrigger = true;
+		npcBox.size = new Vector3(1, 1, 4);
 	}
 
 	static GameObject Child(GameObject parent, string name)
