@@ -392,12 +392,6 @@ public class GameTests : IDisposable
 		Click("Download");
 		Assert.Contains("OpenURL http://127.0.0.1:8080/download/moto-1.0.2.apk", output.ToString());
 		Assert.DoesNotContain("error", output.ToString());
-
-		Engine.Reset();
-		Start("http://127.0.0.1:18094/GameCenter/checkVersion?gameId=1&channelName=default");
-		Engine.Run(5);
-		Assert.Contains("error", output.ToString());
-		Assert.Contains("Version: \n", scene.Show());
 	}
 
 	[Fact]
@@ -406,6 +400,7 @@ public class GameTests : IDisposable
 		Start();
 		Engine.Run(5);
 		Assert.Contains("error", output.ToString());
+		Assert.Contains("Version: \n", scene.Show());
 	}
 
 	[Fact]

@@ -21,7 +21,7 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original)
 		{
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
+			GameObject source = (GameObject)original;
 			Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
 			GameObject clone = source.CloneTree(copies, null);
 			clone.name = source.name + "(Clone)";
@@ -40,10 +40,9 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			Object copy = Instantiate(original);
-			Transform t = copy is GameObject ? ((GameObject)copy).transform : ((Component)copy).transform;
-			t.position = position;
-			t.rotation = rotation;
+			GameObject copy = (GameObject)Instantiate(original);
+			copy.transform.position = position;
+			copy.transform.rotation = rotation;
 			return copy;
 		}
 
@@ -64,8 +63,6 @@ namespace UnityEngine
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		internal bool inPlay { get { return !destroyed && (transform.parent == null ? !isPrefab : transform.parent.gameObject.inPlay); } }
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name)
 		{
@@ -143,7 +140,7 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go.transform; } }
-		public string tag { get { return go.tag; } set { go.tag = value; } }
+		public string tag { get { return go.tag; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
@@ -173,9 +170,7 @@ namespace UnityEngine
 		public static void print(object message) { Debug.Log(message); }
 	}
 
-	public class YieldInstruction { }
-
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;

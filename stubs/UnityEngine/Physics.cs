@@ -55,13 +55,11 @@ namespace UnityEngine
 	public class Collision
 	{
 		public Collider collider;
-		public GameObject gameObject { get { return collider.gameObject; } }
 	}
 
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
 		public float distance;
 	}
 
@@ -160,7 +158,7 @@ namespace UnityEngine
 					far = Mathf.Min(far, Mathf.Max(t1, t2));
 				}
 				if (near <= far && near < hitInfo.distance)
-					hitInfo = new RaycastHit { collider = c, distance = near, point = origin + d * near };
+					hitInfo = new RaycastHit { collider = c, distance = near };
 			}
 			return hitInfo.collider != null;
 		}

@@ -63,7 +63,7 @@ namespace UnityEngine
 		public static void OpenURL(string url) { Console.WriteLine("OpenURL " + url); }
 	}
 
-	public class AsyncOperation : YieldInstruction
+	public class AsyncOperation
 	{
 		public bool isDone { get { return true; } }
 	}
