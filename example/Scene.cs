@@ -270,8 +270,13 @@ public class Scene
 		CarControl control = car.GetComponent<CarControl>();
 		StringBuilder text = new StringBuilder();
 		text.AppendLine("state " + GameState.m_currentState + ", time " + Time.time.ToString("F2"));
-		text.AppendLine("car " + car.transform.position + " speed " + control._CarVelocity.ToString("F1") + " level " + control._CurSpeedLevel);
+		text.AppendLine("car " + car.transform.position + " heading " + car.transform.eulerAngles.y.ToString("F0") + " speed " + control._CarVelocity.ToString("F1") + " level " + control._CurSpeedLevel);
 		text.AppendLine("score " + (int)UIHUD._UIHUD._Score + " coins " + UIHUD._UIHUD._Coins + " money " + Gameinfo.m_gameinfo.LoadMoney());
+		List<string> sounds = new List<string>();
+		foreach (AudioSource source in game.GetComponents<AudioSource>())
+			if (source.isPlaying)
+				sounds.Add(source.clip.name);
+		text.AppendLine("sounds: " + string.Join(" ", sounds));
 		foreach (UILabel label in labels)
 			if (label.gameObject.activeInHierarchy)
 				text.AppendLine("  " + label.name + ": " + label.text);
