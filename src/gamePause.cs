@@ -28,6 +28,7 @@ public class gamePause : MonoBehaviour {
 		//受得力控制
 		player.GetComponent<Rigidbody>().useGravity = false;
 		player.GetComponent<Rigidbody>().isKinematic = true;
+		Gameinfo.m_gameinfo.Savedistance(player.transform.position.z);
 		//摧毁路块重新生成 玩家位置
 		RoadBoth.m_roadboth.RoadbothEvent();
 		RoadBoth.m_roadboth.ResetCarPos();
@@ -36,7 +37,6 @@ public class gamePause : MonoBehaviour {
 		//UI变换
 		UIEvent.m_UIevent.UI_change();
 		JoyEvent.m_joyevent.Reset();
-		Gameinfo.m_gameinfo.Savedistance(player.transform.position.z);
 		SwitchAchevement.achevement(24,(float)Gameinfo.m_gameinfo.LoadMaxDistance());
 	}
 	public void Button_Resume(){

@@ -137,7 +137,7 @@ public class soundControl : MonoBehaviour
 
     public void PlayOrClosePoliceCarBybtn()
     {
-        if (PlayerPrefs.GetInt("POLICECAR") == 1)
+        if (PlayerPrefs.GetInt("POLICECAR", 1) == 1)
         {
             PoliceCarSource.Stop();
             PlayerPrefs.SetInt("POLICECAR", 0);
@@ -417,12 +417,13 @@ public class soundControl : MonoBehaviour
              {
                 magnetPropsSource.Play();
              }
-             if(PoliceCarSource &&  PlayerPrefs.GetInt("POLICECAR")==1)
+             if(PoliceCarSource &&  PlayerPrefs.GetInt("POLICECAR",1)==1)
              {
                 PoliceCarSource.Play();
              }
             
             }
+            isCarSpeedUpSourcePause = isCarWaitSourcePause = isCarDriftSourcePause = isSpeedUPAreaSourcePause = isSlowDownAreaSourcePause = isCarHurtSourcePause = isShieldPropsSourcePause = isFoglightPropsSourcePause = isMagnetPropsSourcePause = false;
         }
 
 	public void screenClick()

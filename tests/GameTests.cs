@@ -208,6 +208,9 @@ public class GameTests : IDisposable
 		float z = scene.car.transform.position.z;
 		Engine.Run(20);
 		Assert.Equal(z, scene.car.transform.position.z);
+		Click("Resume");
+		Assert.True(Playing("policCar"));
+		Click("Pause");
 		Assert.Contains("Music: 开", scene.Show());
 		Click("MusicOnOff");
 		Assert.Equal(1, Gameinfo.m_gameinfo.Load_SwitchSound());
@@ -216,19 +219,20 @@ public class GameTests : IDisposable
 		Assert.True(scene.car.transform.position.z > z);
 		Click("Pause");
 		Assert.Contains("Music: 关", scene.Show());
+		float distance = scene.car.transform.position.z;
 		Click("Restart");
 		Engine.Run(1);
 		Assert.Equal(GameState._currentState.GameStart, GameState.m_currentState);
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(10, scene.car.transform.position.z);
 		Assert.Contains("Countdown: 3", scene.Show());
+		Assert.Equal(distance, Gameinfo.m_gameinfo.LoadMaxDistance());
 	}
 
 	[Fact]
 	public void SoundsFollowTheEngineSirenAndPause()
 	{
 		Start();
-		Click("Siren");
 		Click("Siren");
 		Assert.Equal(0, PlayerPrefs.GetInt("POLICECAR"));
 		Click("SelectCar");
@@ -244,6 +248,11 @@ public class GameTests : IDisposable
 		Assert.False(Playing("carSpeedUp"));
 		Click("Resume");
 		Assert.True(Playing("carSpeedUp"));
+		Input.touchCount = 0;
+		Engine.Run(1);
+		Click("Pause");
+		Click("Resume");
+		Assert.False(Playing("carSpeedUp"));
 	}
 
 	[Fact]
@@ -398,7 +407,8 @@ public class GameTests : IDisposable
 	public void VersionCheckWithTheServerDownLogsError()
 	{
 		Start();
-		Engine.Run(5);
+		for (int i = 0; i < 100 && !output.ToString().Contains("error"); i++)
+			Engine.Step();
 		Assert.Contains("error", output.ToString());
 		Assert.Contains("Version: \n", scene.Show());
 	}
