@@ -55,7 +55,7 @@ public class UIEvent : MonoBehaviour {
 		GameState.m_currentState = GameState._currentState.GameStart;
 		RoadBoth.m_roadboth.RoadbothEvent();
 		UI_change();
-		SwitchAchevement.achevement(24,(float)Gameinfo.m_gameinfo.LoadMaxDistance());
+		SwitchAchevement.achevement(24,Gameinfo.m_gameinfo.LoadMaxDistance());
 	}
 
 	public void button_Pause(){

@@ -182,7 +182,7 @@ public class gameOverData : MonoBehaviour {
 
 		UIEvent.m_UIevent.UI_change();
 
-		SwitchAchevement.achevement(24,(float)Gameinfo.m_gameinfo.LoadMaxDistance());
+		SwitchAchevement.achevement(24,Gameinfo.m_gameinfo.LoadMaxDistance());
 
         if(Application.platform == RuntimePlatform.Android){
             AndroidJavaClass UnityPlayer= new AndroidJavaClass("com.unity3d.player.UnityPlayer");
@@ -209,13 +209,13 @@ public class gameOverData : MonoBehaviour {
 	}
 
 	public void button_MainMenu(){
-		SwitchAchevement.achevement(24,(float)Gameinfo.m_gameinfo.LoadMaxDistance());
+		SwitchAchevement.achevement(24,Gameinfo.m_gameinfo.LoadMaxDistance());
 	}
 
 	public void button_Store(){
 		produceAICar.getInstance().setModeLevel(1);
 
-		SwitchAchevement.achevement(24,(float)Gameinfo.m_gameinfo.LoadMaxDistance());
+		SwitchAchevement.achevement(24,Gameinfo.m_gameinfo.LoadMaxDistance());
 	}
 
 	public void panel_Rebirth_Yes(){

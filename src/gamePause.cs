@@ -37,7 +37,7 @@ public class gamePause : MonoBehaviour {
 		//UI变换
 		UIEvent.m_UIevent.UI_change();
 		JoyEvent.m_joyevent.Reset();
-		SwitchAchevement.achevement(24,(float)Gameinfo.m_gameinfo.LoadMaxDistance());
+		SwitchAchevement.achevement(24,Gameinfo.m_gameinfo.LoadMaxDistance());
 	}
 	public void Button_Resume(){
 		Time.timeScale = 1;

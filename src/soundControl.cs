@@ -443,7 +443,7 @@ public class soundControl : MonoBehaviour
 	{
 		GameObject go=new GameObject("One shot audio");
 		go.transform.position=position;	
-		AudioSource source=(AudioSource)go.AddComponent<AudioSource>();
+		AudioSource source=go.AddComponent<AudioSource>();
 		source.clip=clip;		
 		source.volume=volume;
 		source.Play();
