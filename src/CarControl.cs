@@ -416,9 +416,8 @@ public class CarControl : MonoBehaviour
 
 
             #region P-stle
-            float z = a;
             float sizeZ = _CarModel.transform.eulerAngles.z;
-            sizeZ = Mathf.SmoothDampAngle(sizeZ, z, ref yVelocity, rotationSnapTime);
+            sizeZ = Mathf.SmoothDampAngle(sizeZ, a, ref yVelocity, rotationSnapTime);
             _CarModel.transform.rotation = Quaternion.Euler(Vector3.forward * -sizeZ);
             if (_Car.isKinematic == false)
                 _Car.velocity = Vector3.forward * _CarVelocity + new Vector3(0f, 0f, acorssAccScale);

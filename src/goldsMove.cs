@@ -13,7 +13,7 @@ public class goldsMove : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other){
 		if(other.collider.tag == "gold"){
-			other.collider.gameObject.GetComponent<testGold>().isMove = JoyEvent.isadd ? true : false;
+			other.collider.gameObject.GetComponent<testGold>().isMove = JoyEvent.isadd;
 		}
 	}
 }

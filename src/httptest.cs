@@ -29,7 +29,7 @@ public class httptest : MonoBehaviour {
 			Debug.Log("error") ;
 		} else {
 
-									mystring=mywww.text.Split(new char[2]{'"','"'});
+									mystring=mywww.text.Split('"');
 									txt.text="("+mystring[11]+")";
 
 		}
