@@ -23,7 +23,7 @@ public class GUIshow : MonoBehaviour
 
     void OnGUI()
     {
-        GUI.matrix = Matrix4x4.TRS(new Vector3(0, 0, 0), Quaternion.identity, new Vector3(scale_x, scale_y, 1f));
+        GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(scale_x, scale_y, 1f));
         if (GUI.Button(new Rect(600, 160, 130, 50), "up-center"))
         {
             UseAndroidMethod.DisPlayBannerWithPosition(48,1);

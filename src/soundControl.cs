@@ -224,7 +224,7 @@ public class soundControl : MonoBehaviour
     {
         if (allSoundTurnOff)
         {
-            carHurtSource = PlayAudioClip(carHurt, new Vector3(0, 0, 0), 1);
+            carHurtSource = PlayAudioClip(carHurt, Vector3.zero, 1);
         }
     }
 
@@ -240,7 +240,7 @@ public class soundControl : MonoBehaviour
 
 	public void playGetCoinSound()
 	{		
-		PlayAudioClip(getCoin,new Vector3(0,0,0),0.25f);
+		PlayAudioClip(getCoin,Vector3.zero,0.25f);
 	}
 
 
